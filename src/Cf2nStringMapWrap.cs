@@ -40,16 +40,20 @@ namespace Dorlalix.P5.Interop.Marshalers
 		public override System.Collections.IEnumerator IEnumerable_GetEnumerator()
 		{
 			System.Collections.IEnumerator Result = null;
-
-			// No enumerator is built, so callers get null and a foreach over this wrapper fails.
+			Result = IEnumerableT_GetEnumerator();
 			return Result;
 		}
 		
+		/// <summary>
+		/// Walks a copy of the keys and reads each value from the map as it is reached, as
+		/// Cf2nDictionaryWrap's enumerator does.
+		/// </summary>
 		public override System.Collections.Generic.IEnumerator<KeyValuePair<string, string>> IEnumerableT_GetEnumerator()
 		{
-			System.Collections.Generic.IEnumerator<KeyValuePair<string, string>> Result = null;
-
-			return Result;
+			foreach (string Key in new Cf2nCollectionWrap(m_Map.Keys))
+			{
+				yield return new KeyValuePair<string, string>(Key, m_Map[Key]);
+			}
 		}
 		
 		public override int Count

@@ -9,6 +9,12 @@ namespace Dorlalix.P5.Interop.Marshalers
 {
 	internal partial class Cn2fStringListWrap : Cn2fCollectionWrap, Dorlalix.P5.Interop.ForeCollections.StringList
 	{
+		public Cn2fStringListWrap(IList<string> _List)
+		: base(new Cn2tCollectionWrap<string>(_List))
+		{
+			m_List = _List;
+		}
+
 		/// <summary>
 		/// возвращает ArrayList (созданный
 		/// </summary>
@@ -44,6 +50,19 @@ namespace Dorlalix.P5.Interop.Marshalers
 		public virtual void set_Item(int index, string value)
 		{
 			m_List[index] = value;
+		}
+
+		string Dorlalix.P5.Interop.ForeCollections.IStringList.this[int index]
+		{
+			get
+			{
+				return get_Item(index);
+			}
+
+			set
+			{
+				set_Item(index, value);
+			}
 		}
 		
 		/// <summary>
@@ -167,15 +186,15 @@ namespace Dorlalix.P5.Interop.Marshalers
 			get
 			{
 				string Result = null;
-				// Reads join with CRLF, but writes split on LF only, so a read followed by a write
-				// can leave trailing CR characters in the items.
+				// Reads join with CRLF and writes split on CRLF, so a read followed by a write
+				// gives back the same items.
 				Result = get_Text("\r\n");
 				return Result;
 			}
 
 			set
 			{
-				set_Text("\n", value);
+				set_Text("\r\n", value);
 			}
 		}
 		

@@ -30,6 +30,19 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{
 			m_Dictionary[key] = value;
 		}
+
+		string Dorlalix.P5.Interop.ForeCollections.IStringMap.this[string key]
+		{
+			get
+			{
+				return get_Item(key);
+			}
+
+			set
+			{
+				set_Item(key, value);
+			}
+		}
 		
 		public virtual Dorlalix.P5.Interop.ForeCollections.ICollection Keys
 		{

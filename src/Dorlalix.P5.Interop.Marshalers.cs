@@ -328,10 +328,15 @@ namespace Dorlalix.P5.Interop.Marshalers
             }
         }
 
-        public virtual System.Collections.IEnumerator GetEnumerator()
+        public virtual System.Collections.IEnumerator IEnumerable_GetEnumerator()
         {
             // The non-generic enumerator is the same typed one, so both loops see the same items.
             return IEnumerableT_GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return IEnumerable_GetEnumerator();
         }
 
         public virtual System.Collections.Generic.IEnumerator<T> IEnumerableT_GetEnumerator()

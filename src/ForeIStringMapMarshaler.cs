@@ -28,8 +28,6 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{
 			System.Collections.Generic.IDictionary<string, string> Result = null;
 
-			// Enumerating the returned dictionary is not available, because its enumerators are
-			// null.
 			Result = new Cf2nStringMapWrap(strObject);
 
 			return Result;

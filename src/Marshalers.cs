@@ -12,6 +12,26 @@ namespace Dorlalix.P5.Interop.Marshalers
 	[ComVisible(false)]
 	public class CSeekOriginWrap
 	{
+
+		/// <summary>
+		/// Beginning, Current and End have the values of SeekOrigin Begin, Current and End, so a
+		/// plain cast maps them.
+		/// </summary>
+		public static System.IO.SeekOrigin f2n(Dorlalix.P5.Interop.ForeIO.SeekOrigin value)
+		{   /// casting a ForeIO::SeekOrigin to a System::IO::SeekOrigin
+			System.IO.SeekOrigin t;
+
+			t = (System.IO.SeekOrigin) value;
+			return t;
+		}
+
+		public static Dorlalix.P5.Interop.ForeIO.SeekOrigin n2f(System.IO.SeekOrigin value)
+		{   /// casting a System::IO::SeekOrigin to a ForeIO::SeekOrigin
+			Dorlalix.P5.Interop.ForeIO.SeekOrigin t;
+
+			t = (Dorlalix.P5.Interop.ForeIO.SeekOrigin) value;
+			return t;
+		}
 	}
 
 	[ComVisible(false)]
@@ -262,6 +282,25 @@ namespace Dorlalix.P5.Interop.Marshalers
 			t_SourceStream = CIOStreamWrap.f2n(source);
 			t_SourceStream.Read(t_Data, 0, count);
 			m_Stream.Write(t_Data, 0, count);
+		}
+
+		/// <summary>
+		/// The Remote* calls go through the ForeSystem IStream that CIStreamWrap.n2f builds over
+		/// the same .NET stream.
+		/// </summary>
+		public virtual void RemoteRead(ref byte pv, uint cb, ref uint pcbRead)
+		{
+			CIStreamWrap.n2f(m_Stream).RemoteRead(ref pv, cb, ref pcbRead);
+		}
+
+		public virtual void RemoteWrite(ref byte pv, uint cb, ref uint pcbWritten)
+		{
+			CIStreamWrap.n2f(m_Stream).RemoteWrite(ref pv, cb, ref pcbWritten);
+		}
+
+		public virtual void RemoteSeek(Dorlalix.P5.Interop.ForeSystem._LARGE_INTEGER dlibMove, uint dwOrigin, ref Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER plibNewPosition)
+		{
+			CIStreamWrap.n2f(m_Stream).RemoteSeek(dlibMove, dwOrigin, ref plibNewPosition);
 		}
 
 		public virtual void SetSize(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER h)
@@ -617,6 +656,11 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{
 			throw new NotImplementedException();
 		}
+
+		public virtual void CopyTo(System.Runtime.InteropServices.ComTypes.IStream h, long t, IntPtr a, IntPtr b)
+		{
+			throw new NotImplementedException();
+		}
 	}
 	#endregion
 
@@ -666,11 +710,16 @@ namespace Dorlalix.P5.Interop.Marshalers
 			}
 		}
 
+		/// <summary>
+		/// Seeking to the end tells the length, and the position is put back where it was.
+		/// </summary>
 		public override long Length {
 			get
 			{
 				long t;
-				t = 0;
+				long t_Position = Seek(0, System.IO.SeekOrigin.Current);
+				t = Seek(0, System.IO.SeekOrigin.End);
+				Seek(t_Position, System.IO.SeekOrigin.Begin);
 				return t;
 			}
 		}
@@ -701,6 +750,37 @@ namespace Dorlalix.P5.Interop.Marshalers
 		public override void SetLength(long Value)
 		{
 			m_Stream.SetSize((long) Value);
+		}
+
+		/// <summary>
+		/// IStream.Read has no offset, so the bytes are read into a new array and copied to buf at
+		/// offset; the count read comes back through a pointer.
+		/// </summary>
+		public override unsafe int Read(byte[] buf, int offset, int count)
+		{
+			int t = 0;
+			byte[] t_Data = new byte[count];
+			m_Stream.Read(t_Data, count, (IntPtr) (&t));
+			Array.Copy(t_Data, 0, buf, offset, t);
+			return t;
+		}
+
+		public override void Write(byte[] buf, int offset, int count)
+		{
+			byte[] t_Data = new byte[count];
+			Array.Copy(buf, offset, t_Data, 0, count);
+			m_Stream.Write(t_Data, count, IntPtr.Zero);
+		}
+
+		/// <summary>
+		/// SeekOrigin Begin, Current and End have the values of STREAM_SEEK_SET, CUR and END; the
+		/// new position comes back through a pointer.
+		/// </summary>
+		public override unsafe long Seek(long offset, System.IO.SeekOrigin origin)
+		{
+			long t = 0;
+			m_Stream.Seek(offset, (int) origin, (IntPtr) (&t));
+			return t;
 		}
 	}
 	#endregion
@@ -848,6 +928,39 @@ namespace Dorlalix.P5.Interop.Marshalers
 		public CISysIStream2ForeStreamWrap(System.Runtime.InteropServices.ComTypes.IStream _Stream)
 		{
 			m_Stream = _Stream;
+		}
+
+		/// <summary>
+		/// pv is the first byte of the caller's buffer, as CIForeStream2SysIStreamWrap passes it;
+		/// the bytes read are copied there.
+		/// </summary>
+		public virtual unsafe void RemoteRead(ref byte pv, uint cb, ref uint pcbRead)
+		{
+			int t_BytesRead = 0;
+			byte[] t_Data = new byte[cb];
+			m_Stream.Read(t_Data, (int) cb, (IntPtr) (&t_BytesRead));
+			fixed (byte* t_Buffer = &pv) {
+				Marshal.Copy(t_Data, 0, (IntPtr) t_Buffer, t_BytesRead);
+			}
+			pcbRead = (uint) t_BytesRead;
+		}
+
+		public virtual unsafe void RemoteWrite(ref byte pv, uint cb, ref uint pcbWritten)
+		{
+			int t_BytesWritten = 0;
+			byte[] t_Data = new byte[cb];
+			fixed (byte* t_Buffer = &pv) {
+				Marshal.Copy((IntPtr) t_Buffer, t_Data, 0, (int) cb);
+			}
+			m_Stream.Write(t_Data, (int) cb, (IntPtr) (&t_BytesWritten));
+			pcbWritten = (uint) t_BytesWritten;
+		}
+
+		public virtual unsafe void RemoteSeek(Dorlalix.P5.Interop.ForeSystem._LARGE_INTEGER dlibMove, uint dwOrigin, ref Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER plibNewPosition)
+		{
+			long t_NewPosition = 0;
+			m_Stream.Seek(CLargeIntegerWrap.n2f(dlibMove), (int) dwOrigin, (IntPtr) (&t_NewPosition));
+			plibNewPosition = CUlargeIntegerWrap.n2f(t_NewPosition);
 		}
 
 		public virtual void SetSize(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER h)
