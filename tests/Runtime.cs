@@ -1,5 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
+using Xunit;
+
+// ForeMarshalManager's first GetInstance is not locked, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Dorlalix.P5.Interop.Marshalers.Tests
 {
