@@ -116,6 +116,14 @@ namespace Dorlalix.P5.Interop.Marshalers
 			private string m_Current;
 		}
 		
+		public override bool IsReadOnly
+		{
+			get
+			{
+				return false;
+			}
+		}
+
 		[return : MarshalAsAttribute(UnmanagedType.U1)]
 		public override bool Contains(string value)
 		{

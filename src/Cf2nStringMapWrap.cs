@@ -66,6 +66,14 @@ namespace Dorlalix.P5.Interop.Marshalers
 			}
 		}
 		
+		public override bool IsReadOnly
+		{
+			get
+			{
+				return false;
+			}
+		}
+		
 		public virtual string this[string key]
 		{
 			get

@@ -217,7 +217,7 @@ namespace Dorlalix.P5.Interop.Marshalers
         
         /// <summary>
         /// A temporary native list applies the LineBreak and Unique settings to str and may give
-        /// zero or more lines, which are all appended.
+        /// zero or more lines; with Unique, a line the list already holds is not appended.
         /// </summary>
         public virtual int Add(string str)
 		{
@@ -241,7 +241,8 @@ namespace Dorlalix.P5.Interop.Marshalers
 				while (enumerator_1.MoveNext())
 				{
 					st_1 = (string)enumerator_1.Current;
-					m_List.Add(st_1);
+					if (!m_Unique || !m_List.Contains(st_1))
+						m_List.Add(st_1);
 				}
 			}
 			finally

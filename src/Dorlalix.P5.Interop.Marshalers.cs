@@ -283,7 +283,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 
     /// <summary>
     /// Typed adapter; only Count, CopyTo and enumeration forward to the wrapped collection, and the
-    /// other members throw.
+    /// other members throw, so it reports itself read-only unless a subclass writes.
     /// </summary>
     class Cf2nCollectionWrapT<T> : System.Collections.Generic.ICollection<T>
     {
@@ -308,7 +308,7 @@ namespace Dorlalix.P5.Interop.Marshalers
         {
             get
             {
-                return false;
+                return true;
             }
         }
 

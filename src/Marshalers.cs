@@ -268,7 +268,8 @@ namespace Dorlalix.P5.Interop.Marshalers
 
 		/// <summary>
 		/// A count of 0 means the whole source, read from its start. The destination grows by count
-		/// bytes before the write, and exactly count bytes are written at its current position.
+		/// bytes before the write, and the bytes read, at most count, are written at its current
+		/// position.
 		/// </summary>
 		public virtual void CopyFrom(Dorlalix.P5.Interop.ForeIO.IIOStream source, int count) {
 			byte[] t_Data = null;
@@ -280,7 +281,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 			m_Stream.SetLength((m_Stream.Length + (long) count));
 			t_Data = new byte[(count) - 1 + 1];
 			t_SourceStream = CIOStreamWrap.f2n(source);
-			t_SourceStream.Read(t_Data, 0, count);
+			count = t_SourceStream.Read(t_Data, 0, count);
 			m_Stream.Write(t_Data, 0, count);
 		}
 
@@ -805,10 +806,10 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{
 			byte[] t_Data = null;
 			uint t_BytesRead = 0;
-			t_Data = new byte[count - 1 + 1];
-			// Passing t_Data[0] by ref hands the native side the start of the array. count must be
-			// at least 1, since with 0 the index throws IndexOutOfRangeException. Only t_BytesRead
-			// bytes are copied back.
+			t_Data = new byte[Math.Max(count, 1)];
+			// Passing t_Data[0] by ref hands the native side the start of the array, which has at
+			// least one element so that a count of 0 can be passed too. Only t_BytesRead bytes are
+			// copied back.
 			m_Stream.RemoteRead(ref t_Data[0], (uint) count, ref t_BytesRead);
 			Array.Copy(t_Data, 0, buffer, 0, (int) t_BytesRead);
 			if ((bytesRead != IntPtr.Zero)) {
@@ -820,7 +821,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{			
 			byte[] t_Data = null;
 			uint t_BytesWritten = 0;
-			t_Data = new byte[count - 1 + 1];
+			t_Data = new byte[Math.Max(count, 1)];
 			Array.Copy(buffer, 0, t_Data, 0, count);
 			m_Stream.RemoteWrite(ref t_Data[0], (uint) count, ref t_BytesWritten);
 			if ((bytesWritten != IntPtr.Zero)) {

@@ -190,6 +190,8 @@ namespace Dorlalix.P5.Interop.Marshalers.Tests
 			ForeIO.IIOStream Fore = Runtime.ToFore<ForeIO.IIOStream>(Source);
 			Stream Back = Runtime.ToManaged<ForeSystem.IStream, Stream>(Fore);
 			byte[] Buffer = new byte[4];
+			Assert.Equal(0, Back.Read(Buffer, 0, 0));
+			Back.Write(Buffer, 0, 0);
 			Assert.Equal(3, Back.Read(Buffer, 1, 3));
 			Assert.Equal("abc", Encoding.ASCII.GetString(Buffer, 1, 3));
 			Assert.Equal(1, Back.Seek(1, SeekOrigin.Begin));

@@ -78,6 +78,8 @@ namespace Dorlalix.P5.Interop.Marshalers.Tests
 			Fore.Unique = true;
 			Assert.Equal(0, Fore.Add("a\nb\r\na"));
 			Assert.Equal(new[] { "a", "b" }, Source);
+			Fore.Add("b");
+			Assert.Equal(new[] { "a", "b" }, Source);
 			Fore.LineBreak = false;
 			Assert.Equal(2, Fore.Add("c\nd"));
 			Assert.Equal(new[] { "a", "b", "c\nd" }, Source);
