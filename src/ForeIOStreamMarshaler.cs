@@ -9,15 +9,15 @@ namespace Dorlalix.P5.Interop.Marshalers
 	public class ForeIOStreamMarshaler : TForeMarshaler<IIOStream, Stream>
 	{
 
-		public override IIOStream ManagedToFore(Stream h)
+		public override IIOStream ManagedToFore(Stream managedObject)
 		{
-			IIOStream t = CIOStreamWrap.n2f(h);
+			IIOStream t = CIOStreamWrap.n2f(managedObject);
 			return t;
 		}
 
-		public override Stream ForeToManaged(IIOStream h)
+		public override Stream ForeToManaged(IIOStream strObject)
 		{
-			Stream t = CIOStreamWrap.f2n(h);
+			Stream t = CIOStreamWrap.f2n(strObject);
 			return t;
 		}
 
@@ -25,7 +25,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 		/// The runtime calls this static factory to obtain the custom marshaler; the cookie is
 		/// ignored and every call returns a new instance.
 		/// </summary>
-		public static ICustomMarshaler GetInstance(string h)
+		public static ICustomMarshaler GetInstance(string cookie)
 		{
 			ICustomMarshaler t = new ForeIOStreamMarshaler();
 			return t;

@@ -13,19 +13,19 @@ namespace Dorlalix.P5.Interop.Marshalers
 		/// The .NET stream is wrapped as a System IStream first and then adapted to the ForeSystem
 		/// IStream.
 		/// </summary>
-		public override IStream ManagedToFore(Stream h)
+		public override IStream ManagedToFore(Stream managedObject)
 		{
-			IStream t = CIStreamWrap.n2f(h);
+			IStream t = CIStreamWrap.n2f(managedObject);
 			return t;
 		}
 
-		public override Stream ForeToManaged(IStream h)
+		public override Stream ForeToManaged(IStream strObject)
 		{
-			Stream t = CIStreamWrap.f2n(h);
+			Stream t = CIStreamWrap.f2n(strObject);
 			return t;
 		}
 
-		public static ICustomMarshaler GetInstance(string h)
+		public static ICustomMarshaler GetInstance(string cookie)
 		{
 			ICustomMarshaler t = new ForeIStreamMarshaler();
 			return t;

@@ -249,12 +249,12 @@ namespace Dorlalix.P5.Interop.Marshalers
 		/// <summary>
 		/// Only the low 8 bits are kept. For example, 300 writes 44.
 		/// </summary>
-		public virtual void WriteByte(int h)
+		public virtual void WriteByte(int value)
 		{
 
 			byte[] t_Data = null;
 			t_Data = new byte[1];
-			t_Data[0] = (byte) h;
+			t_Data[0] = (byte) value;
 			m_Stream.Write(t_Data, 0, 1);
 		}
 
@@ -304,15 +304,15 @@ namespace Dorlalix.P5.Interop.Marshalers
 			CIStreamWrap.n2f(m_Stream).RemoteSeek(dlibMove, dwOrigin, ref plibNewPosition);
 		}
 
-		public virtual void SetSize(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER h)
+		public virtual void SetSize(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER newSize)
 		{
-			m_Stream.SetLength(CUlargeIntegerWrap.n2f(h));
+			m_Stream.SetLength(CUlargeIntegerWrap.n2f(newSize));
 		}
 
 		/// <summary>
 		/// Through COM interop a NotImplementedException reaches the caller as E_NOTIMPL.
 		/// </summary>
-		public virtual void Commit(uint h)
+		public virtual void Commit(uint commitFlags)
 		{
 			throw new NotImplementedException();
 		}
@@ -322,22 +322,22 @@ namespace Dorlalix.P5.Interop.Marshalers
 			throw new NotImplementedException();
 		}
 
-		public virtual void LockRegion(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER h, Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER t, uint a)
+		public virtual void LockRegion(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER offset, Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER size, uint lockType)
 		{
 			throw new NotImplementedException();
 		}
 
-		public virtual void UnlockRegion(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER h, Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER t, uint a)
+		public virtual void UnlockRegion(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER offset, Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER size, uint lockType)
 		{
 			throw new NotImplementedException();
 		}
 
-		public virtual void Stat(ref Dorlalix.P5.Interop.ForeSystem.tagSTATSTG h, uint t)
+		public virtual void Stat(ref Dorlalix.P5.Interop.ForeSystem.tagSTATSTG statStg, uint statFlags)
 		{
 			throw new NotImplementedException();
 		}
 
-		public virtual void Clone(ref Dorlalix.P5.Interop.ForeSystem.IStream h)
+		public virtual void Clone(ref Dorlalix.P5.Interop.ForeSystem.IStream clone)
 		{
 			throw new NotImplementedException();
 		}
@@ -628,7 +628,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 			m_Stream.SetLength(newSize);
 		}
 
-		public virtual void Commit(int h)
+		public virtual void Commit(int commitFlags)
 		{
 			throw new NotImplementedException();
 		}
@@ -638,27 +638,27 @@ namespace Dorlalix.P5.Interop.Marshalers
 			throw new NotImplementedException();
 		}
 
-		public virtual void LockRegion(long h, long t, int a)
+		public virtual void LockRegion(long offset, long size, int lockType)
 		{
 			throw new NotImplementedException();
 		}
 
-		public virtual void UnlockRegion(long h, long t, int a)
+		public virtual void UnlockRegion(long offset, long size, int lockType)
 		{
 			throw new NotImplementedException();
 		}
 
-		public virtual void Stat(out System.Runtime.InteropServices.ComTypes.STATSTG h, int t)
+		public virtual void Stat(out System.Runtime.InteropServices.ComTypes.STATSTG statStg, int statFlags)
 		{
 			throw new NotImplementedException();
 		}
 
-		public virtual void Clone(out System.Runtime.InteropServices.ComTypes.IStream h)
+		public virtual void Clone(out System.Runtime.InteropServices.ComTypes.IStream clone)
 		{
 			throw new NotImplementedException();
 		}
 
-		public virtual void CopyTo(System.Runtime.InteropServices.ComTypes.IStream h, long t, IntPtr a, IntPtr b)
+		public virtual void CopyTo(System.Runtime.InteropServices.ComTypes.IStream dest, long count, IntPtr bytesRead, IntPtr bytesWritten)
 		{
 			throw new NotImplementedException();
 		}
@@ -853,9 +853,9 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{
 		}
 
-		public virtual void Commit(int h)
+		public virtual void Commit(int commitFlags)
 		{
-			m_Stream.Commit((uint) h);
+			m_Stream.Commit((uint) commitFlags);
 		}
 
 		public virtual void Revert()
@@ -863,56 +863,56 @@ namespace Dorlalix.P5.Interop.Marshalers
 			m_Stream.Revert();
 		}
 
-		public virtual void LockRegion(long h, long t, int a)
+		public virtual void LockRegion(long offset, long size, int lockType)
 		{
 			_ULARGE_INTEGER t_Offset = default(_ULARGE_INTEGER);
-			_ULARGE_INTEGER t_Size = CUlargeIntegerWrap.n2f(t);
-			t_Offset = CUlargeIntegerWrap.n2f(h);
-			m_Stream.LockRegion(t_Offset, t_Size, (uint) a);
+			_ULARGE_INTEGER t_Size = CUlargeIntegerWrap.n2f(size);
+			t_Offset = CUlargeIntegerWrap.n2f(offset);
+			m_Stream.LockRegion(t_Offset, t_Size, (uint) lockType);
 		}
 
-		public virtual void UnlockRegion(long h, long t, int a)
+		public virtual void UnlockRegion(long offset, long size, int lockType)
 		{
 			_ULARGE_INTEGER t_Offset = default(_ULARGE_INTEGER);
-			_ULARGE_INTEGER t_Size = CUlargeIntegerWrap.n2f(t);
-			t_Offset = CUlargeIntegerWrap.n2f(h);
-			m_Stream.UnlockRegion(t_Offset, t_Size, (uint) a);
+			_ULARGE_INTEGER t_Size = CUlargeIntegerWrap.n2f(size);
+			t_Offset = CUlargeIntegerWrap.n2f(offset);
+			m_Stream.UnlockRegion(t_Offset, t_Size, (uint) lockType);
 		}
 
 		/// <summary>
 		/// The two STATSTG types are distinct, so the fields are copied one by one. Unsigned fields
 		/// are narrowed to int bit for bit, and pwcsName is copied by reference.
 		/// </summary>
-		public virtual void Stat(out System.Runtime.InteropServices.ComTypes.STATSTG h, int t)
+		public virtual void Stat(out System.Runtime.InteropServices.ComTypes.STATSTG statStg, int statFlags)
 		{
 			// Defaulting first assigns the out parameter and leaves every field not copied below
 			// at zero.
-			h = default(System.Runtime.InteropServices.ComTypes.STATSTG);
-			tagSTATSTG t_ForeStatClone = default(tagSTATSTG);
-			t_ForeStatClone = default(tagSTATSTG);
-			m_Stream.Stat(ref t_ForeStatClone, (uint) t);
-			h.atime.dwHighDateTime = (int) t_ForeStatClone.atime.dwHighDateTime;
-			h.atime.dwLowDateTime = (int) t_ForeStatClone.atime.dwLowDateTime;
-			h.cbSize = CUlargeIntegerWrap.n2f(t_ForeStatClone.cbSize);
-			h.clsid = t_ForeStatClone.clsid;
-			h.ctime.dwHighDateTime = (int) t_ForeStatClone.ctime.dwHighDateTime;
-			h.ctime.dwLowDateTime = (int) t_ForeStatClone.ctime.dwLowDateTime;
-			h.grfLocksSupported = (int) t_ForeStatClone.grfLocksSupported;
-			h.grfMode = (int) t_ForeStatClone.grfMode;
-			h.grfStateBits = (int) t_ForeStatClone.grfStateBits;
-			h.mtime.dwHighDateTime = (int) t_ForeStatClone.mtime.dwHighDateTime;
-			h.mtime.dwLowDateTime = (int) t_ForeStatClone.mtime.dwLowDateTime;
-			h.type = (int) t_ForeStatClone.type;
-			h.pwcsName = t_ForeStatClone.pwcsName;
+			statStg = default(System.Runtime.InteropServices.ComTypes.STATSTG);
+			tagSTATSTG t_ForeStat = default(tagSTATSTG);
+			t_ForeStat = default(tagSTATSTG);
+			m_Stream.Stat(ref t_ForeStat, (uint) statFlags);
+			statStg.atime.dwHighDateTime = (int) t_ForeStat.atime.dwHighDateTime;
+			statStg.atime.dwLowDateTime = (int) t_ForeStat.atime.dwLowDateTime;
+			statStg.cbSize = CUlargeIntegerWrap.n2f(t_ForeStat.cbSize);
+			statStg.clsid = t_ForeStat.clsid;
+			statStg.ctime.dwHighDateTime = (int) t_ForeStat.ctime.dwHighDateTime;
+			statStg.ctime.dwLowDateTime = (int) t_ForeStat.ctime.dwLowDateTime;
+			statStg.grfLocksSupported = (int) t_ForeStat.grfLocksSupported;
+			statStg.grfMode = (int) t_ForeStat.grfMode;
+			statStg.grfStateBits = (int) t_ForeStat.grfStateBits;
+			statStg.mtime.dwHighDateTime = (int) t_ForeStat.mtime.dwHighDateTime;
+			statStg.mtime.dwLowDateTime = (int) t_ForeStat.mtime.dwLowDateTime;
+			statStg.type = (int) t_ForeStat.type;
+			statStg.pwcsName = t_ForeStat.pwcsName;
 		}
 		/// <summary>
 		/// The clone is wrapped again so the caller receives a System IStream.
 		/// </summary>
-		public virtual void Clone(out System.Runtime.InteropServices.ComTypes.IStream h)
+		public virtual void Clone(out System.Runtime.InteropServices.ComTypes.IStream clone)
 		{
 			Dorlalix.P5.Interop.ForeSystem.IStream t_Stream = null;
 			m_Stream.Clone(ref t_Stream);
-			h = new CIForeStream2SysIStreamWrap(t_Stream);
+			clone = new CIForeStream2SysIStreamWrap(t_Stream);
 		}
 	}
 	#endregion
@@ -964,14 +964,14 @@ namespace Dorlalix.P5.Interop.Marshalers
 			plibNewPosition = CUlargeIntegerWrap.n2f(t_NewPosition);
 		}
 
-		public virtual void SetSize(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER h)
+		public virtual void SetSize(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER newSize)
 		{
-			m_Stream.SetSize((long) CUlargeIntegerWrap.n2f(h));
+			m_Stream.SetSize((long) CUlargeIntegerWrap.n2f(newSize));
 		}
 
-		public virtual void Commit(uint h)
+		public virtual void Commit(uint commitFlags)
 		{
-			m_Stream.Commit((int) h);
+			m_Stream.Commit((int) commitFlags);
 		}
 
 		public virtual void Revert()
@@ -979,28 +979,28 @@ namespace Dorlalix.P5.Interop.Marshalers
 			m_Stream.Revert();
 		}
 
-		public virtual void LockRegion(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER h, Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER t, uint a)
+		public virtual void LockRegion(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER offset, Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER size, uint lockType)
 		{
 			// Unsigned offset and size become signed longs, so values above long.MaxValue turn
 			// negative.
-			m_Stream.LockRegion((long) CUlargeIntegerWrap.n2f(h), (long) CUlargeIntegerWrap.n2f(t), (int) a);
+			m_Stream.LockRegion((long) CUlargeIntegerWrap.n2f(offset), (long) CUlargeIntegerWrap.n2f(size), (int) lockType);
 		}
 
-		public virtual void UnlockRegion(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER h, Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER t, uint a)
+		public virtual void UnlockRegion(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER offset, Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER size, uint lockType)
 		{
-			m_Stream.UnlockRegion((long) CUlargeIntegerWrap.n2f(h), (long) CUlargeIntegerWrap.n2f(t), (int) a);
+			m_Stream.UnlockRegion((long) CUlargeIntegerWrap.n2f(offset), (long) CUlargeIntegerWrap.n2f(size), (int) lockType);
 		}
 
-		public virtual void Stat(ref Dorlalix.P5.Interop.ForeSystem.tagSTATSTG h, uint t)
+		public virtual void Stat(ref Dorlalix.P5.Interop.ForeSystem.tagSTATSTG statStg, uint statFlags)
 		{
 			throw new NotImplementedException();
 		}
 
-		public virtual void Clone(ref Dorlalix.P5.Interop.ForeSystem.IStream h)
+		public virtual void Clone(ref Dorlalix.P5.Interop.ForeSystem.IStream clone)
 		{
 			System.Runtime.InteropServices.ComTypes.IStream t_Stream = null;
 			m_Stream.Clone(out t_Stream);
-			h = new CISysIStream2ForeStreamWrap(t_Stream);
+			clone = new CISysIStream2ForeStreamWrap(t_Stream);
 		}
 	}
 	#endregion
