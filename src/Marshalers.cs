@@ -306,7 +306,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 
 		public virtual void SetSize(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER newSize)
 		{
-			m_Stream.SetLength(CUlargeIntegerWrap.n2f(newSize));
+			m_Stream.SetLength(CUlargeIntegerWrap.f2n(newSize));
 		}
 
 		/// <summary>
@@ -893,7 +893,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 			m_Stream.Stat(ref t_ForeStat, (uint) statFlags);
 			statStg.atime.dwHighDateTime = (int) t_ForeStat.atime.dwHighDateTime;
 			statStg.atime.dwLowDateTime = (int) t_ForeStat.atime.dwLowDateTime;
-			statStg.cbSize = CUlargeIntegerWrap.n2f(t_ForeStat.cbSize);
+			statStg.cbSize = CUlargeIntegerWrap.f2n(t_ForeStat.cbSize);
 			statStg.clsid = t_ForeStat.clsid;
 			statStg.ctime.dwHighDateTime = (int) t_ForeStat.ctime.dwHighDateTime;
 			statStg.ctime.dwLowDateTime = (int) t_ForeStat.ctime.dwLowDateTime;
@@ -960,13 +960,13 @@ namespace Dorlalix.P5.Interop.Marshalers
 		public virtual unsafe void RemoteSeek(Dorlalix.P5.Interop.ForeSystem._LARGE_INTEGER dlibMove, uint dwOrigin, ref Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER plibNewPosition)
 		{
 			long t_NewPosition = 0;
-			m_Stream.Seek(CLargeIntegerWrap.n2f(dlibMove), (int) dwOrigin, (IntPtr) (&t_NewPosition));
+			m_Stream.Seek(CLargeIntegerWrap.f2n(dlibMove), (int) dwOrigin, (IntPtr) (&t_NewPosition));
 			plibNewPosition = CUlargeIntegerWrap.n2f(t_NewPosition);
 		}
 
 		public virtual void SetSize(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER newSize)
 		{
-			m_Stream.SetSize((long) CUlargeIntegerWrap.n2f(newSize));
+			m_Stream.SetSize(CUlargeIntegerWrap.f2n(newSize));
 		}
 
 		public virtual void Commit(uint commitFlags)
@@ -983,12 +983,12 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{
 			// Unsigned offset and size become signed longs, so values above long.MaxValue turn
 			// negative.
-			m_Stream.LockRegion((long) CUlargeIntegerWrap.n2f(offset), (long) CUlargeIntegerWrap.n2f(size), (int) lockType);
+			m_Stream.LockRegion(CUlargeIntegerWrap.f2n(offset), CUlargeIntegerWrap.f2n(size), (int) lockType);
 		}
 
 		public virtual void UnlockRegion(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER offset, Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER size, uint lockType)
 		{
-			m_Stream.UnlockRegion((long) CUlargeIntegerWrap.n2f(offset), (long) CUlargeIntegerWrap.n2f(size), (int) lockType);
+			m_Stream.UnlockRegion(CUlargeIntegerWrap.f2n(offset), CUlargeIntegerWrap.f2n(size), (int) lockType);
 		}
 
 		public virtual void Stat(ref Dorlalix.P5.Interop.ForeSystem.tagSTATSTG statStg, uint statFlags)
@@ -1017,7 +1017,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 		/// <summary>
 		/// Values above long.MaxValue become negative. For example, 2^63 becomes long.MinValue.
 		/// </summary>
-		public static long n2f(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER value)
+		public static long f2n(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER value)
 		{   /// casting a ForeSystem::_ULARGE_INTEGER to a long long int
 			long t;
 
@@ -1051,7 +1051,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 	internal class CLargeIntegerWrap
 	{
 
-		public static long n2f(Dorlalix.P5.Interop.ForeSystem._LARGE_INTEGER value)
+		public static long f2n(Dorlalix.P5.Interop.ForeSystem._LARGE_INTEGER value)
 		{	/// casting a ForeSystem::_LARGE_INTEGER to a long long int
 			long t;
 
