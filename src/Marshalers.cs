@@ -144,7 +144,6 @@ namespace Dorlalix.P5.Interop.Marshalers
 			Dorlalix.P5.Interop.ForeSystem.IStream t;
 
 			System.Runtime.InteropServices.ComTypes.IStream t_IStream = null;
-			t = null;
 			t_IStream = n2sys(source);
 			/// check if the System::IStream is also a ForeSystem::IStream
 			t = t_IStream as Dorlalix.P5.Interop.ForeSystem.IStream;
@@ -152,14 +151,10 @@ namespace Dorlalix.P5.Interop.Marshalers
 				/// if we didn't get the "special" case, just implement the ForeSystem::IStream wrapper
 				t = new CISysIStream2ForeStreamWrap(t_IStream);
 			}
-			Dorlalix.P5.Interop.ForeSystem.IStream t_IStream_1;
-			if ((t != null)) {
-				t_IStream_1 = t;
-			}
-			else {
+			if ((t == null)) {
 				throw new InvalidCastException();
 			}
-			return t_IStream_1;
+			return t;
 		}
 
 		public static Stream sys2n(System.Runtime.InteropServices.ComTypes.IStream source)
@@ -209,7 +204,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 			}
 			set
 			{
-				m_Stream.SetLength((long) value);
+				m_Stream.SetLength(value);
 			}
 		}
 
@@ -223,7 +218,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 			}
 			set
 			{
-				m_Stream.Position = (long) value;
+				m_Stream.Position = value;
 			}
 		}
 
@@ -262,7 +257,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{   /// casting a SeekOrigin to a Stream::SeekOrigin
 			int t;
 
-			t = (int) m_Stream.Seek((long) offset, CSeekOriginWrap.f2n(origin));
+			t = (int) m_Stream.Seek(offset, CSeekOriginWrap.f2n(origin));
 			return t;
 		}
 
@@ -278,8 +273,8 @@ namespace Dorlalix.P5.Interop.Marshalers
 				source.Position = 0;
 				count = source.Size;
 			}
-			m_Stream.SetLength((m_Stream.Length + (long) count));
-			t_Data = new byte[(count) - 1 + 1];
+			m_Stream.SetLength((m_Stream.Length + count));
+			t_Data = new byte[count];
 			t_SourceStream = CIOStreamWrap.f2n(source);
 			count = t_SourceStream.Read(t_Data, 0, count);
 			m_Stream.Write(t_Data, 0, count);
@@ -416,7 +411,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 			}
 			set {
 
-				if (value > (long) Int32.MaxValue || value < 0 )
+				if (value > Int32.MaxValue || value < 0 )
 				{
 					throw new ArgumentOutOfRangeException();
 				}
@@ -439,7 +434,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{   /// casting a .NET System::IO::SeekOrigin to a ForeIO::SeekOrigin
 			long t;
 
-			if (offset > (long) Int32.MaxValue || offset < (long) Int32.MinValue ) {
+			if (offset > Int32.MaxValue || offset < Int32.MinValue ) {
 				throw new ArgumentOutOfRangeException();
 			}
 			t = m_Stream.Seek((int) offset, CSeekOriginWrap.n2f(origin));
@@ -448,7 +443,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 
 		public override void SetLength(long Value)
 		{
-			if (Value > (long) Int32.MaxValue || Value < 0 ) {
+			if (Value > Int32.MaxValue || Value < 0 ) {
 				throw new ArgumentOutOfRangeException();
 			}
 			m_Stream.Size = (int) Value;
@@ -528,20 +523,18 @@ namespace Dorlalix.P5.Interop.Marshalers
 		public override int Read(byte[] buf, int offset, int count)
 		{
 			int t;
-			CIStream2StreamWrap2 t_CIStream2 = default(CIStream2StreamWrap2);
-			CIStream2StreamWrap2 t_CIStream2_1 = new CIStream2StreamWrap2(m_IStream);
+			CIStream2StreamWrap2 t_CIStream2 = new CIStream2StreamWrap2(m_IStream);
 			bool t_Done = false;
 			try {
-				t_CIStream2 = t_CIStream2_1;
 				t = t_CIStream2.Read(buf, offset, count);
 				t_Done = true;
 			}
 			finally {
 				if ((t_Done == false)) {
-					((IDisposable) (t_CIStream2)).Dispose();
+					t_CIStream2.Dispose();
 				}
 			}
-			((IDisposable) t_CIStream2).Dispose();
+			t_CIStream2.Dispose();
 			return t;
 		}
 
@@ -550,21 +543,19 @@ namespace Dorlalix.P5.Interop.Marshalers
 		/// </summary>
 		public override void Write(byte[] buf, int offset, int count)
 		{
-			CIStream2StreamWrap2 t_CIStream2 = default(CIStream2StreamWrap2);
-			CIStream2StreamWrap2 t_CIStream2_1 = new CIStream2StreamWrap2(m_IStream);
+			CIStream2StreamWrap2 t_CIStream2 = new CIStream2StreamWrap2(m_IStream);
 
 			bool t_Done = false;
 			try {
-				t_CIStream2 = t_CIStream2_1;
 				t_CIStream2.Write(buf, offset, count);
 				t_Done = true;
 			}
 			finally {
 				if ((t_Done == false)) {
-					((IDisposable) (t_CIStream2)).Dispose();
+					t_CIStream2.Dispose();
 				}
 			}
-			((IDisposable) t_CIStream2).Dispose();
+			t_CIStream2.Dispose();
 		}
 	}
 	#endregion
@@ -737,7 +728,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 
 				// Positions above Int32.MaxValue are rejected even though the IStream seeks with
 				// 64-bit offsets.
-				if (value > (long) Int32.MaxValue || value < 0 ) {
+				if (value > Int32.MaxValue || value < 0 ) {
 					throw new System.ArgumentOutOfRangeException();
 				}
 				Seek(value, System.IO.SeekOrigin.Begin);
@@ -750,7 +741,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 
 		public override void SetLength(long Value)
 		{
-			m_Stream.SetSize((long) Value);
+			m_Stream.SetSize(Value);
 		}
 
 		/// <summary>
@@ -835,7 +826,6 @@ namespace Dorlalix.P5.Interop.Marshalers
 			// reinterpreted as a signed long.
 			_LARGE_INTEGER t_Offset = default(_LARGE_INTEGER);
 			_ULARGE_INTEGER t_NewPosition = default(_ULARGE_INTEGER);
-			t_NewPosition.QuadPart = 0;
 			t_Offset = CLargeIntegerWrap.n2f(offset);
 			m_Stream.RemoteSeek(t_Offset, (uint) origin, ref t_NewPosition);
 			if ((newPosition != IntPtr.Zero)) {
@@ -889,7 +879,6 @@ namespace Dorlalix.P5.Interop.Marshalers
 			// at zero.
 			statStg = default(System.Runtime.InteropServices.ComTypes.STATSTG);
 			tagSTATSTG t_ForeStat = default(tagSTATSTG);
-			t_ForeStat = default(tagSTATSTG);
 			m_Stream.Stat(ref t_ForeStat, (uint) statFlags);
 			statStg.atime.dwHighDateTime = (int) t_ForeStat.atime.dwHighDateTime;
 			statStg.atime.dwLowDateTime = (int) t_ForeStat.atime.dwLowDateTime;
@@ -1033,9 +1022,6 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{   /// casting a long long int to a ForeSystem::_ULARGE_INTEGER
 			Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER t;
 			t = default(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER);
-
-			Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER Tmp = default(Dorlalix.P5.Interop.ForeSystem._ULARGE_INTEGER);
-			t = Tmp;
 			t.QuadPart = (ulong) value;
 			return t;
 		}
@@ -1063,9 +1049,6 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{	/// casting a long long int to a ForeSystem::_LARGE_INTEGER
 			Dorlalix.P5.Interop.ForeSystem._LARGE_INTEGER t;
 			t = default(Dorlalix.P5.Interop.ForeSystem._LARGE_INTEGER);
-
-			Dorlalix.P5.Interop.ForeSystem._LARGE_INTEGER Tmp = default(Dorlalix.P5.Interop.ForeSystem._LARGE_INTEGER);
-			t = Tmp;
 			t.QuadPart = value;
 			return t;
 		}

@@ -43,15 +43,15 @@ namespace Dorlalix.P5.Interop.Marshalers
 		{
 			IntPtr Result = IntPtr.Zero;
 
-			TManaged obj_1 = (TManaged)ManagedObj;
+			TManaged obj = (TManaged)ManagedObj;
 			// A null managed object is rejected here, since null would otherwise reach
 			// ManagedToFore.
-			if (((object)obj_1) == null)
+			if (obj == null)
 				throw new InvalidCastException();
 
 
 
-			TFore foreObj = ManagedToFore(obj_1);
+			TFore foreObj = ManagedToFore(obj);
 
 			Result = Marshal.GetComInterfaceForObject(foreObj, typeof(TFore));
 			return Result;
@@ -72,13 +72,12 @@ namespace Dorlalix.P5.Interop.Marshalers
 			// the null check is reached.
 			Result = Marshal.GetObjectForIUnknown(pNativeData);
 			foreObj = (TFore)Result;
-			if (((object)foreObj) == null)
+			if (foreObj == null)
 				throw new InvalidCastException();
 
 
 
-			TManaged _result = ForeToManaged(foreObj);
-			Result = _result;
+			Result = ForeToManaged(foreObj);
 			return Result;
 		}
 		#endregion // ICustomMarshaler
