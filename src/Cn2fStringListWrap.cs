@@ -109,28 +109,28 @@ namespace Dorlalix.P5.Interop.Marshalers
 		
 		public virtual void set_Text(string sDelimit, string value)
 		{
-			System.Collections.IEnumerator enumerator_1;
-			Dorlalix.P5.Interop.ForeCollections.StringListClass text_1 = null;
-			enumerator_1 = null;
+			System.Collections.IEnumerator enumerator;
+			Dorlalix.P5.Interop.ForeCollections.StringListClass text = null;
+			enumerator = null;
 			IDisposable disposable;
-			string st_1 = null;
+			string st = null;
 
 			// A temporary native list splits the text, and its items replace all current items.
-			text_1 = new Dorlalix.P5.Interop.ForeCollections.StringListClass();
-			text_1.set_Text(sDelimit, value);
+			text = new Dorlalix.P5.Interop.ForeCollections.StringListClass();
+			text.set_Text(sDelimit, value);
 			m_List.Clear();
-			enumerator_1 = text_1.GetEnumerator();
+			enumerator = text.GetEnumerator();
 			try
 			{
-				while (enumerator_1.MoveNext())
+				while (enumerator.MoveNext())
 				{
-					st_1 = (string)enumerator_1.Current;
-					m_List.Add(st_1);
+					st = (string)enumerator.Current;
+					m_List.Add(st);
 				}
 			}
 			finally
 			{
-				disposable = enumerator_1 as IDisposable;
+				disposable = enumerator as IDisposable;
 				if (disposable != null)
 				{
 					disposable.Dispose();
@@ -222,32 +222,32 @@ namespace Dorlalix.P5.Interop.Marshalers
         public virtual int Add(string str)
 		{
 			int Result = 0;
-			Dorlalix.P5.Interop.ForeCollections.StringListClass tmpStrings_1 = null;
-			IEnumerator enumerator_1 = null;
+			Dorlalix.P5.Interop.ForeCollections.StringListClass tmpStrings = null;
+			IEnumerator enumerator = null;
             IDisposable disposable;
-            string st_1 = null;
+            string st = null;
 
 
-			tmpStrings_1 = new Dorlalix.P5.Interop.ForeCollections.StringListClass();
-			tmpStrings_1.LineBreak = m_LineBreak;
-			tmpStrings_1.Unique = m_Unique;
-			Result = tmpStrings_1.Add(str);
+			tmpStrings = new Dorlalix.P5.Interop.ForeCollections.StringListClass();
+			tmpStrings.LineBreak = m_LineBreak;
+			tmpStrings.Unique = m_Unique;
+			Result = tmpStrings.Add(str);
 			// Shifts the index returned by the temporary list by the current count; for example 0
 			// with 5 items already present gives 5.
 			Result = Result + m_List.Count;
-			enumerator_1 = tmpStrings_1.GetEnumerator();
+			enumerator = tmpStrings.GetEnumerator();
 			try
 			{
-				while (enumerator_1.MoveNext())
+				while (enumerator.MoveNext())
 				{
-					st_1 = (string)enumerator_1.Current;
-					if (!m_Unique || !m_List.Contains(st_1))
-						m_List.Add(st_1);
+					st = (string)enumerator.Current;
+					if (!m_Unique || !m_List.Contains(st))
+						m_List.Add(st);
 				}
 			}
 			finally
 			{
-				disposable = enumerator_1 as IDisposable;
+				disposable = enumerator as IDisposable;
 				if (disposable != null)
 				{
 					disposable.Dispose();
@@ -293,23 +293,23 @@ namespace Dorlalix.P5.Interop.Marshalers
 	
 		public virtual void AddRange(Dorlalix.P5.Interop.ForeCollections.ICollection collection)
 		{
-			IEnumerator enumerator_1 = null;
+			IEnumerator enumerator = null;
 			IDisposable disposable;
-			string st_1 = null;
+			string st = null;
 
 
-			enumerator_1 = collection.GetEnumerator();
+			enumerator = collection.GetEnumerator();
 			try
 			{
-				while (enumerator_1.MoveNext())
+				while (enumerator.MoveNext())
 				{
-					st_1 = (string)enumerator_1.Current;
-					m_List.Add(st_1);
+					st = (string)enumerator.Current;
+					m_List.Add(st);
 				}
 			}
 			finally
 			{
-				disposable = enumerator_1 as IDisposable;
+				disposable = enumerator as IDisposable;
 				if (disposable != null)
 				{
 					disposable.Dispose();
@@ -452,23 +452,23 @@ namespace Dorlalix.P5.Interop.Marshalers
 		
 		public virtual void CopyFrom(Dorlalix.P5.Interop.ForeCollections.StringList source)
 		{
-			IEnumerator<string> enumerator_1 = null;
+			IEnumerator<string> enumerator = null;
 			IDisposable disposable;
-			string st_1 = null;
+			string st = null;
 
 			// Appends the source items after the existing ones and does not clear first.
-			enumerator_1 = ((IEnumerable<string>)new Cf2nStringListWrap(source)).GetEnumerator();
+			enumerator = ((IEnumerable<string>)new Cf2nStringListWrap(source)).GetEnumerator();
 			try
 			{
-				while (enumerator_1.MoveNext())
+				while (enumerator.MoveNext())
 				{
-					st_1 = enumerator_1.Current;
-					m_List.Add(st_1);
+					st = enumerator.Current;
+					m_List.Add(st);
 				}
 			}
 			finally
 			{
-				disposable = enumerator_1;
+				disposable = enumerator;
 				if (disposable != null)
 				{
 					disposable.Dispose();

@@ -28,16 +28,16 @@ namespace Dorlalix.P5.Interop.Marshalers
 		/// </summary>
 		public virtual System.Collections.IEnumerator GetEnumerator()
 		{
-			object[] m_Inner = null;
+			object[] Items = null;
 
 			// Sizing the array from Count before CopyTo assumes the collection does not change
 			// size in between.
-			m_Inner = new Object[m_Collection.Count];
+			Items = new Object[m_Collection.Count];
 
 			// Copy all the objects to the array.
-			m_Collection.CopyTo(m_Inner,0) ;
+			m_Collection.CopyTo(Items,0) ;
 
-			System.Collections.IEnumerator Enumerator = m_Inner.GetEnumerator();
+			System.Collections.IEnumerator Enumerator = Items.GetEnumerator();
 		
 			return Enumerator;
 		}
