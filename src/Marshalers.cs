@@ -44,7 +44,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 		/// </summary>
 		public static Stream f2n(Dorlalix.P5.Interop.ForeSystem.IIOStreamSys source) /// casting a Native to Net type
 		{
-			///-1- Convert the native IIOStream to a .NET Stream object
+			/// Convert the native IIOStream to a .NET Stream object
 			Dorlalix.P5.Interop.ForeIO.IIOStream t_IIOStream = null;
 			/// check if the ForeSystem::IIOStreamSys is also a ForeIO::IIOStream
 			t_IIOStream = source as Dorlalix.P5.Interop.ForeIO.IIOStream;
@@ -59,7 +59,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 
 		public static IIOStreamSys n2f(System.IO.Stream source) /// casting a Net to Native type
 		{
-			///-1- Convert the .NET Stream to a native IIOStream object
+			/// Convert the .NET Stream to a native IIOStream object
 			IIOStreamSys t;
 			// The assignment compiles only because ForeIO.IIOStream converts implicitly to
 			// IIOStreamSys, and no runtime check is made.
