@@ -116,7 +116,7 @@ namespace Dorlalix.P5.Interop.Marshalers
 		/// Public GetEnumerator returns dictionary entries; the explicit IEnumerable version below
 		/// returns the plain items from the base wrapper instead.
 		/// </summary>
-		public virtual System.Collections.IDictionaryEnumerator GetEnumerator()
+		public new virtual System.Collections.IDictionaryEnumerator GetEnumerator()
 		{
 			System.Collections.IDictionaryEnumerator Enum = new Cf2nDictionaryEnumeratorWrap (this);
 			return Enum;
